@@ -1,0 +1,9 @@
+using UnityEngine;
+
+/// <summary>
+/// Animator state behaviour with no callbacks.
+/// </summary>
+public class DestroyObject : StateMachineBehaviour {
+
+   
+}
