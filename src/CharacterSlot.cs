@@ -187,7 +187,7 @@ public class CharacterSlot : MonoBehaviour, IPointerDownHandler , IPointerEnterH
                 {
                     item.itemValue += inventory.dragItem.itemValue;
                     amoCount.text = item.itemValue.ToString();
-					troller.AmoCount = inventory.dragItem.itemValue;
+					troller.AmoCount = item.itemValue;
 
                     inventory.closeDraggerItem();
 

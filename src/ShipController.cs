@@ -60,7 +60,7 @@ public class ShipController : MonoBehaviour {
 		{
 			gameObject.transform.position = gameObject.transform.position + Vector3.left;
 		}
-		if (gameObject.transform.position.x < 550)
+		if (gameObject.transform.position.x < -550)
 		{
 			gameObject.transform.position = gameObject.transform.position + Vector3.right;
 		}
