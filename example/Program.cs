@@ -68,7 +68,7 @@ public static class Host
         {
             MethodInfo m = script.GetType().GetMethod(method);
             if (m == null) continue;
-            m.Invoke(script, arg == null ? null : new object[] { arg.Value });
+            m.Invoke(script, BindingFlags.DoNotWrapExceptions, null, arg == null ? null : new object[] { arg.Value }, null);
             return;
         }
         throw new ArgumentException(name + " has no " + method);

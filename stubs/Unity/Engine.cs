@@ -174,11 +174,11 @@ namespace UnityEngine
             Engine.loadFrame = Engine.frame;
         }
 
-        /// <summary>Loads the level a frame later.</summary>
+        /// <summary>Loads the level after a frame in which its progress is 0.9.</summary>
         public static AsyncOperation LoadLevelAsync(int level)
         {
             LoadLevel(level);
-            Engine.loadFrame++;
+            Engine.loadFrame += 2;
             return Engine.loadOperation = new AsyncOperation();
         }
 
