@@ -31,11 +31,12 @@ public static class Scenes
 
     static Text Txt(string name, GameObject parent) => Ui(name, parent).AddComponent<Text>();
 
-    static void Box(GameObject o, float sx, float sy, float sz, float cy = 0)
+    static GameObject Box(GameObject o, float sx, float sy, float sz, float cy = 0)
     {
         BoxCollider box = o.AddComponent<BoxCollider>();
         box.size = new Vector3(sx, sy, sz);
         box.center = new Vector3(0, cy, 0);
+        return o;
     }
 
     static AudioClip[] Clips(string name, int count) => Enumerable.Range(0, count).Select(i => new AudioClip { name = name + i }).ToArray();
@@ -61,9 +62,7 @@ public static class Scenes
     {
         Box(Obj("Floor", null, 0, -1, 0, "Floor"), 400, 2, 400);
         Box(Obj("Rock", null, 30, 0, -30, "Floor"), 2, 2, 2);
-        GameObject tree = Obj("Tree", null, 0, 0, 2.5f);
-        Box(tree, 1, 4, 1, 2);
-        tree.AddComponent<ResourceController>().items.Add(new Item { itemName = "wood", itemId = 0, itemType = Item.ItemType.Craft, itemValue = 1 });
+        Box(Obj("Tree", null, 0, 0, 2.5f), 1, 4, 1, 2).AddComponent<ResourceController>().items.Add(new Item { itemName = "wood", itemId = 0, itemType = Item.ItemType.Craft, itemValue = 1 });
 
         GameObject player = Obj("Player", null, 0, 1, 0, "Player");
         Box(player, 1, 2, 1);
@@ -151,8 +150,7 @@ public static class Scenes
         spawner.playerPos = player.transform;
         spawner.beastPrefab = Enumerable.Range(0, 3).Select(Beast).ToArray();
 
-        Box(Obj("Boat", null, 0, -0.5f, 210), 2, 1, 4);
-        Engine.Find("Boat").AddComponent<ShipController>().speed = 10;
+        Box(Obj("Boat", null, 0, -0.5f, 210), 2, 1, 4).AddComponent<ShipController>().speed = 10;
         Obj("Sky", null, 0, 100, 0).AddComponent<SkyEngine>();
         GameObject water = Obj("Water", null, 0, -0.5f, 0);
         water.AddComponent<Renderer>();

@@ -55,8 +55,9 @@ namespace UnityEngine
                 float enter = float.NegativeInfinity, exit = float.PositiveInfinity;
                 for (int i = 0; i < 3; i++)
                 {
-                    float o = Axis(origin, i), di = Axis(d, i), t1 = (Axis(low, i) - o) / di, t2 = (Axis(high, i) - o) / di;
+                    float o = Axis(origin, i), di = Axis(d, i);
                     if (di == 0) { if (o < Axis(low, i) || o > Axis(high, i)) exit = -1; continue; }
+                    float t1 = (Axis(low, i) - o) / di, t2 = (Axis(high, i) - o) / di;
                     enter = System.Math.Max(enter, System.Math.Min(t1, t2));
                     exit = System.Math.Min(exit, System.Math.Max(t1, t2));
                 }
