@@ -77,23 +77,28 @@ public static class Host
     public static void Tap(string name)
     {
         GameObject o = Find(name);
-        foreach (IPointerDownHandler h in o.GetComponents<IPointerDownHandler>()) h.OnPointerDown(pointer);
-        foreach (IPointerUpHandler h in o.GetComponents<IPointerUpHandler>()) h.OnPointerUp(pointer);
+        Each<IPointerDownHandler>(o, h => h.OnPointerDown(pointer));
+        Each<IPointerUpHandler>(o, h => h.OnPointerUp(pointer));
+    }
+
+    static void Each<T>(GameObject o, Action<T> call)
+    {
+        foreach (T handler in o.GetComponents<T>()) call(handler);
     }
 
     /// <summary>Press, drag and leave FROM; enter and drop on TO; release.</summary>
     public static void Drag(string from, string to)
     {
         GameObject a = Find(from), b = to == "-" ? null : Find(to);
-        foreach (IPointerDownHandler h in a.GetComponents<IPointerDownHandler>()) h.OnPointerDown(pointer);
-        foreach (IDragHandler h in a.GetComponents<IDragHandler>()) h.OnDrag(pointer);
-        foreach (IPointerExitHandler h in a.GetComponents<IPointerExitHandler>()) h.OnPointerExit(pointer);
+        Each<IPointerDownHandler>(a, h => h.OnPointerDown(pointer));
+        Each<IDragHandler>(a, h => h.OnDrag(pointer));
+        Each<IPointerExitHandler>(a, h => h.OnPointerExit(pointer));
         if (b != null)
         {
-            foreach (IPointerEnterHandler h in b.GetComponents<IPointerEnterHandler>()) h.OnPointerEnter(pointer);
-            foreach (IDropHandler h in b.GetComponents<IDropHandler>()) h.OnDrop(pointer);
+            Each<IPointerEnterHandler>(b, h => h.OnPointerEnter(pointer));
+            Each<IDropHandler>(b, h => h.OnDrop(pointer));
         }
-        foreach (IPointerUpHandler h in a.GetComponents<IPointerUpHandler>()) h.OnPointerUp(pointer);
+        Each<IPointerUpHandler>(a, h => h.OnPointerUp(pointer));
         Input.ReleaseMouse();
     }
 

@@ -23,7 +23,7 @@ public class InventoryTests
         Host.Drag("Bag1", "Bag3");
         Host.Drag("Bag1", "-");
         Host.Run(1);
-        Assert.Equal(new[] { null, "arrow", null, "wood" }, Play.Bag.Item.GetRange(0, 4).ConvertAll(i => i.itemName));
+        Assert.Equal(new[] { null, "arrow", null, "wood" }, Play.Names(4));
     }
 
     [Fact]
@@ -38,12 +38,12 @@ public class InventoryTests
         Host.Drag("Bag2", "Weapon");
         Host.Run(1);
         Assert.Equal("helmet", Play.Get<CharacterSlot>("Head").item.itemName);
-        Assert.Equal(new[] { "helmet", null, "wood" }, Play.Bag.Item.GetRange(0, 3).ConvertAll(i => i.itemName));
+        Assert.Equal(new[] { "helmet", null, "wood" }, Play.Names(3));
         Assert.Equal(Item.ItemType.None, Play.Get<CharacterSlot>("Weapon").item.itemType);
 
         Host.Drag("Bag0", "Trash");
         Host.Tap("Head");
-        Assert.Equal(new[] { "helmet", null, "wood" }, Play.Bag.Item.GetRange(0, 3).ConvertAll(i => i.itemName));
+        Assert.Equal(new[] { "helmet", null, "wood" }, Play.Names(3));
         Assert.Equal(Item.ItemType.None, Play.Get<CharacterSlot>("Head").item.itemType);
     }
 
@@ -94,13 +94,13 @@ public class InventoryTests
         Host.Run(200);
         Assert.Equal(0.8f, Play.Get<Image>("MakingProgress").fillAmount, 2);
         Host.Run(60);
-        Assert.Equal(new[] { "wood", null, "raw meat", "spear" }, Play.Bag.Item.GetRange(0, 4).ConvertAll(i => i.itemName));
+        Assert.Equal(new[] { "wood", null, "raw meat", "spear" }, Play.Names(4));
         Assert.Equal(1, Play.Bag.Item[0].itemValue);
         Assert.Equal(0, Time.timeScale);
 
         Host.Tap("Inventory", "MakingMeat");
         Host.Run(260);
-        Assert.Equal(new[] { null, "cooked meat", null, "spear" }, Play.Bag.Item.GetRange(0, 4).ConvertAll(i => i.itemName));
+        Assert.Equal(new[] { null, "cooked meat", null, "spear" }, Play.Names(4));
     }
 
     [Fact]

@@ -26,6 +26,7 @@ static class Play
     public static T Get<T>(string name) => Engine.Find(name).GetComponent<T>();
     public static InventoryController Bag => Get<InventoryController>("Inventory");
     public static PlayerController Player => PlayerController.Inst;
+    public static string[] Names(int count) => Bag.Item.GetRange(0, count).ConvertAll(i => i.itemName).ToArray();
     public static UIController Ui => Get<UIController>("mainCanvas");
 
     /// <summary>A beast of that type from the spawner's prefabs, put at x, z.</summary>

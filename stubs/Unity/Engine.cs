@@ -29,7 +29,7 @@ namespace UnityEngine
             loading = true;
             BuildLevel(level);
             loading = false;
-            foreach (GameObject o in objects.ToList()) Wake(o);
+            foreach (GameObject o in objects.Where(o => o.transform.parent == null).ToList()) Wake(o);
         }
 
         /// <summary>Takes an object out of the scene to serve as a prefab.</summary>
