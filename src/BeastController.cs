@@ -191,6 +191,8 @@ public class BeastController : MonoBehaviour
                     }
                     else
                     {
+                        chaseOn = false;
+                        anim.SetBool("Run", false);
                         Feed();
                     }
 
@@ -265,6 +267,8 @@ public class BeastController : MonoBehaviour
                     else
                     {
 
+                        chaseOn = false;
+                        anim.SetBool("Run", false);
                         Feed();
 
                     }
@@ -296,10 +300,10 @@ public class BeastController : MonoBehaviour
                     }
                 }
 
-                // Hurt type 2 animals chase at any range, not only within 15 units.
+                // Hurt type 2 animals chase at any range; within 15 units the block above already did.
                 if (currHp < 100)
                 {
-                    if (PlayerController.Inst.currHp > 0f)
+                    if (distance >= 15 && PlayerController.Inst.currHp > 0f)
                     {
                         LookAtPlayer();
 
@@ -316,9 +320,11 @@ public class BeastController : MonoBehaviour
 
                         }
                     }
-                    else
+                    else if (distance >= 15)
                     {
 
+                        chaseOn = false;
+                        anim.SetBool("Run", false);
                         Feed();
 
                     }

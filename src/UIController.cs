@@ -92,6 +92,7 @@ public class UIController : MonoBehaviour {
 
     public void ResNo()
     {
+        Time.timeScale = 1;
         Application.LoadLevel(0);
     }
 

@@ -14,7 +14,7 @@ public class SceneTests
         TextWriter console = Console.Out, output = new StringWriter();
         Console.SetOut(output);
         Play.Menu();
-        Host.Run(75);
+        Host.Run(80);
         Host.Tap("Menu", "MoreApps");
         Host.Tap("Menu", "ReviewApp");
         Console.SetOut(console);
@@ -74,6 +74,11 @@ public class SceneTests
         Assert.False(ui.TimerImgObj.activeSelf);
         Host.Tap("mainCanvas", "TakeBonus");
         Assert.True(ui.anim.GetBool("Bonus"));
+
+        Host.Tap("mainCanvas", "PausePress");
+        Host.Tap("mainCanvas", "SaveBtn");
+        Host.Tap("mainCanvas", "ResNo");
+        Assert.Equal(1, Time.timeScale);
     }
 
     [Fact]
@@ -89,9 +94,17 @@ public class SceneTests
         calm.currHp = 90;
         Host.Run(2);
         Assert.True(Play.Player.currHp < 100 - calm.Damage + 1);
-        fierce.currHp = 0;
+        fierce.currHp = calm.currHp = 0;
         Host.Run(1);
         Assert.True(fierce.dead && fierce.GetComponent<Animator>().GetBool("Dead"));
+
+        BeastController biter = Play.Beast(2, 0, -2.5f);
+        float hp = Play.Player.currHp;
+        biter.currHp = 90;
+        Host.Run(80);
+        Assert.Equal(hp, Play.Player.currHp);
+        Host.Run(10);
+        Assert.True(Play.Player.currHp < hp);
 
         BeastController far = Play.Beast(1, 150, 0), gone = Play.Beast(1, 250, 0), hopper = Play.Beast(1, 30, -32.5f);
         Host.Run(1);
