@@ -27,8 +27,3 @@ public class Item {
 		return (Item)MemberwiseClone();
 	}
 }
-
-// Namespaces that the scripts' usings name and that hold nothing they use; the image effects are
-// Unity's standard assets, which build with the scripts.
-namespace Assets.Scripts { }
-namespace UnityStandardAssets.ImageEffects { }
