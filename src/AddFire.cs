@@ -6,19 +6,19 @@ using UnityEngine;
 /// </summary>
 public class AddFire : MonoBehaviour {
 
-	private BoxCollider llider;
-	private bool kek;
+	private BoxCollider boxCollider;
+	private bool fireLit;
 	// Use this for initialization
 	void Start () {
-		llider = GetComponent<BoxCollider>();
+		boxCollider = GetComponent<BoxCollider>();
 	}
 	
 	// Update is called once per frame
 	void Update () {
-		if(kek == false && llider.enabled == true)
+		if(fireLit == false && boxCollider.enabled == true)
 		{
 			gameObject.transform.GetChild(0).gameObject.SetActive(true);
-			kek = true;
+			fireLit = true;
 		}
 
 	}

@@ -11,7 +11,7 @@ public class ArrowDistance : MonoBehaviour {
 
     private Rigidbody arrRb;
 
-    private PlayerController troller;
+    private PlayerController player;
 
     private float Distance;
 
@@ -20,7 +20,7 @@ public class ArrowDistance : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 
-        troller = GameObject.FindGameObjectWithTag("Player").GetComponent<PlayerController>();
+        player = GameObject.FindGameObjectWithTag("Player").GetComponent<PlayerController>();
 
         arrRb = GetComponent<Rigidbody>(); 
         
@@ -49,11 +49,11 @@ public class ArrowDistance : MonoBehaviour {
         if (other.gameObject.CompareTag("Beast"))
         {
 
-            troller.beast = true;
+            player.beast = true;
 
             other.gameObject.GetComponent<BeastController>().currHp -= Damage;
             // Health bar fill assumes a 100 HP maximum: 60 HP gives 0.6.
-            troller.enemyHpbar.fillAmount = other.gameObject.GetComponent<BeastController>().currHp / 100;
+            player.enemyHpbar.fillAmount = other.gameObject.GetComponent<BeastController>().currHp / 100;
 
             print(other.gameObject.name);
 

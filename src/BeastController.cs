@@ -40,7 +40,7 @@ public class BeastController : MonoBehaviour
     public float Damage;
 
 
-    private bool LoockAudio;
+    private bool growlPlayed;
 
 
     // Use this for initialization
@@ -378,12 +378,12 @@ public class BeastController : MonoBehaviour
 
             transform.rotation = Quaternion.Slerp(transform.rotation, rotation, Time.deltaTime * rotDamping);
 
-            if (!LoockAudio)
+            if (!growlPlayed)
             {
 
                 audio.PlayOneShot(animalSFX[1]);
 
-                LoockAudio = true;
+                growlPlayed = true;
 
 
             }
@@ -396,7 +396,7 @@ public class BeastController : MonoBehaviour
     private void LookAtRandom()
     {
 
-        LoockAudio = false;
+        growlPlayed = false;
 
         transform.rotation = Quaternion.Slerp(transform.rotation, randomRotation, Time.deltaTime * rotDamping);
 

@@ -17,13 +17,13 @@ public class CharacterSlot : MonoBehaviour, IPointerDownHandler , IPointerEnterH
 
     private GameObject ActiveItem;
 
-	private UIController troller;
+	private UIController ui;
 	// Use this for initialization
 	void Start () {
 
-		slotSprite = GetComponent<Image> ();
+		slotImage = GetComponent<Image> ();
 		inventory = GameObject.FindGameObjectWithTag ("Inventory").GetComponent<InventoryController> ();
-		troller = GameObject.FindGameObjectWithTag ("mainCanvas").GetComponent<UIController> ();
+		ui = GameObject.FindGameObjectWithTag ("mainCanvas").GetComponent<UIController> ();
 	
 	}
 	
@@ -79,13 +79,13 @@ public class CharacterSlot : MonoBehaviour, IPointerDownHandler , IPointerEnterH
 				int id = item.itemId;
 				inventory.checkIfItemExist(id,item);
 				item = new Item();
-				slotSprite.sprite = Resources.Load<Sprite>("inactive_icon_field");
+				slotImage.sprite = Resources.Load<Sprite>("inactive_icon_field");
 			} else
 			{
 
 				inventory.addItemAtEmptySlot(item);
 				item = new Item();
-				slotSprite.sprite = Resources.Load<Sprite>("inactive_icon_field");
+				slotImage.sprite = Resources.Load<Sprite>("inactive_icon_field");
 			}
 
 
@@ -99,7 +99,7 @@ public class CharacterSlot : MonoBehaviour, IPointerDownHandler , IPointerEnterH
 
 	}
 
-    private Image slotSprite;
+    private Image slotImage;
 
     private bool down;
 
@@ -187,7 +187,7 @@ public class CharacterSlot : MonoBehaviour, IPointerDownHandler , IPointerEnterH
                 {
                     item.itemValue += inventory.dragItem.itemValue;
                     amoCount.text = item.itemValue.ToString();
-					troller.AmoCount = item.itemValue;
+					ui.AmoCount = item.itemValue;
 
                     inventory.closeDraggerItem();
 
@@ -199,7 +199,7 @@ public class CharacterSlot : MonoBehaviour, IPointerDownHandler , IPointerEnterH
                     inventory.addItemAtEmptySlot(item);
                     item = inventory.dragItem;
                     amoCount.text = inventory.dragItem.itemValue.ToString();
-					troller.AmoCount = inventory.dragItem.itemValue;
+					ui.AmoCount = inventory.dragItem.itemValue;
 					inventory.closeDraggerItem();
 
                 }
@@ -268,8 +268,8 @@ public class CharacterSlot : MonoBehaviour, IPointerDownHandler , IPointerEnterH
 			item = new Item();
 
 		inventory.closeDraggerItem();
-			slotSprite.color = Color.white;
-		slotSprite.sprite = Resources.Load<Sprite>("inactive_icon_field");
+			slotImage.color = Color.white;
+		slotImage.sprite = Resources.Load<Sprite>("inactive_icon_field");
 
 	}
 
@@ -291,7 +291,7 @@ public class CharacterSlot : MonoBehaviour, IPointerDownHandler , IPointerEnterH
 		
 			if(inventory.draggingItem)
 			{
-				slotSprite.sprite = Resources.Load<Sprite>("active_icon_field");
+				slotImage.sprite = Resources.Load<Sprite>("active_icon_field");
 			}
 		}
 
@@ -300,9 +300,9 @@ public class CharacterSlot : MonoBehaviour, IPointerDownHandler , IPointerEnterH
 
 			inventory.isInSlots = true;
 
-			slotSprite.sprite = Resources.Load<Sprite>("active_icon_field");
+			slotImage.sprite = Resources.Load<Sprite>("active_icon_field");
 
-			slotSprite.color = Color.red;
+			slotImage.color = Color.red;
 
 
 		}
@@ -319,16 +319,16 @@ public class CharacterSlot : MonoBehaviour, IPointerDownHandler , IPointerEnterH
 			if (inventory.dragItem.itemType == slotType.itemType)
 			{
 				inventory.isInSlots = false;
-				slotSprite.sprite = Resources.Load<Sprite>("inactive_icon_field");
+				slotImage.sprite = Resources.Load<Sprite>("inactive_icon_field");
 			}
 		
 			if(index == 10)
 			{
 				inventory.isInSlots = false;
 
-				slotSprite.color = Color.white;
+				slotImage.color = Color.white;
 
-				slotSprite.sprite = Resources.Load<Sprite>("inactive_icon_field");
+				slotImage.sprite = Resources.Load<Sprite>("inactive_icon_field");
 			}
 		}
 	 }

@@ -9,11 +9,11 @@ public class DenableSystem : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 	
-        StartCoroutine(ss());
+        StartCoroutine(Hide());
 
 	}
 
-    IEnumerator ss()
+    IEnumerator Hide()
     {
         yield return new WaitForSeconds(0.1f);
 

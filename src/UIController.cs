@@ -10,7 +10,7 @@ using Random = UnityEngine.Random;
 public class UIController : MonoBehaviour {
     public Animator anim;
 
-    private PlayerController troller;
+    private PlayerController player;
     private CharacterSlot charSlot;
     private Transform playerPos;
     private InventoryController inventory;
@@ -44,7 +44,7 @@ public class UIController : MonoBehaviour {
         mainPanel.enabled = false;
         anim = GetComponent<Animator>();
         inventory = GameObject.FindGameObjectWithTag("Inventory").GetComponent<InventoryController>();
-        troller = GameObject.FindGameObjectWithTag("Player").GetComponent<PlayerController>();
+        player = GameObject.FindGameObjectWithTag("Player").GetComponent<PlayerController>();
         playerPos = GameObject.FindGameObjectWithTag("Player").GetComponent<Transform>();
         StartCoroutine(StartBonus());
     }
@@ -156,10 +156,10 @@ public class UIController : MonoBehaviour {
         // Multi-touch is turned off while the panel is open and back on in CloseLayer.
         Input.multiTouchEnabled = false;
     
-        if (troller.building)
+        if (player.building)
         {
-            troller.CancelButt();
-            troller.building = false;
+            player.CancelButt();
+            player.building = false;
         }
     }
 
@@ -209,7 +209,7 @@ public class UIController : MonoBehaviour {
 
     public void PausePress()
     {
-        troller.CancelButt();
+        player.CancelButt();
         Time.timeScale = 0;
         pauseLayer.SetActive(true);
     }
