@@ -50,10 +50,7 @@ public class Ads : MonoBehaviour {
                 Debug.Log("The ad was successfully shown.");
 
                 // A finished ad adds 100 coins to the stored total, starting from 0 if none saved.
-                int money = 100;
-                int coins = PlayerPrefs.GetInt("Coins");
-
-                PlayerPrefs.SetInt("Coins", money + coins);
+                PlayerPrefs.SetInt("Coins", PlayerPrefs.GetInt("Coins") + 100);
                 break;
             case ShowResult.Skipped:
                 Debug.Log("The ad was skipped before reaching the end.");

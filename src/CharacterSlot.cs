@@ -76,8 +76,7 @@ public class CharacterSlot : MonoBehaviour, IPointerDownHandler , IPointerEnterH
 				amoCount.text = string.Empty;
 				amoBack.enabled = false;
 
-				int id = item.itemId;
-				inventory.checkIfItemExist(id,item);
+				inventory.checkIfItemExist(item.itemId, item);
 				item = new Item();
 				slotImage.sprite = Resources.Load<Sprite>("inactive_icon_field");
 			} else
